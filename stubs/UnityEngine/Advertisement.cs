@@ -30,7 +30,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Advertisement.Show " + placementId);
-            Engine.Later(() => options.resultCallback(ShowResult.Finished));
+            Engine.later.Add(() => options.resultCallback(ShowResult.Finished));
         }
 
         public static class Banner

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -21,11 +22,6 @@ namespace UnityEngine
             var prefab = new GameObject(name);
             scene.Remove(prefab);
             return prefab;
-        }
-
-        internal static void Later(Action action)
-        {
-            later.Add(action);
         }
 
         internal static void Call(object target, string method)
@@ -60,12 +56,12 @@ namespace UnityEngine
                 gameObject.transform.SetParent(null, false);
             }
             destroyed.Clear();
-            if (SceneManagement.SceneManager.loading >= 0)
+            if (SceneManager.loading >= 0)
             {
                 scene.Clear();
-                SceneManagement.SceneManager.active = SceneManagement.SceneManager.loading;
-                SceneManagement.SceneManager.loading = -1;
-                scenes[SceneManagement.SceneManager.active]();
+                SceneManager.active = SceneManager.loading;
+                SceneManager.loading = -1;
+                scenes[SceneManager.active]();
             }
             return later.Count > 0 || Behaviours().Any(b => !b.started);
         }
@@ -195,7 +191,7 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine)
         {
             if (routine.MoveNext())
-                Engine.Later(() => { if (Engine.scene.Contains(gameObject)) StartCoroutine(routine); });
+                Engine.later.Add(() => { if (Engine.scene.Contains(gameObject)) StartCoroutine(routine); });
         }
     }
 }

@@ -79,7 +79,7 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             if (controller.TryGetValue(name, out var endEvent))
-                Engine.Later(() =>
+                Engine.later.Add(() =>
                 {
                     if (Engine.scene.Contains(gameObject))
                         gameObject.components.ForEach(component => Engine.Call(component, endEvent));
