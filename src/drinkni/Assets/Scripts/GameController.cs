@@ -131,7 +131,7 @@ public class GameController : MonoBehaviour
     {
         if(cardList.Count > 0)
         {
-            GameObject obj = Instantiate(card, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(card, new Vector3(0, 0, 0), Quaternion.identity);
             obj.transform.SetParent(ui.transform, false);
             obj.GetComponent<CardController>().cardData = NextCard();
             cardLeftText.text = ": "+cardList.Count;
