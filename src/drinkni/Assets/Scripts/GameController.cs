@@ -209,12 +209,9 @@ public class GameController : MonoBehaviour
 
     private void DisableCardInteractable(bool status)
     {
-        GameObject[] gos;
-        gos = GameObject.FindGameObjectsWithTag("Card");
-        
-        foreach (var v in gos)
+        foreach (var cardObject in GameObject.FindGameObjectsWithTag("Card"))
         {
-            v.GetComponent<CardController>().isClicked = status;
+            cardObject.GetComponent<CardController>().isClicked = status;
         }
     }
 
